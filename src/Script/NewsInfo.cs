@@ -1,0 +1,110 @@
+using UnityEngine;
+
+/// <summary>
+/// 新闻
+/// </summary>
+public class NewsInfo
+{
+    public int id;
+
+    public string name;
+
+    public string text;
+
+    public float probability;
+
+    public int interval;
+
+    public Date newDate;
+
+    public int health;
+
+    public int hunger;
+
+    public int mood;
+
+    public int money;
+
+    public int food;
+
+    public int masks;
+
+    public float masksMoney;
+
+    public int masksStock;
+
+    public Target targer;
+
+    /// <summary>
+    /// 新闻
+    /// </summary>
+    /// <param name="csv"></param>
+    /// <param name="id"></param>
+    public NewsInfo(Csv csv, int id)
+    {
+        var info = csv.Read(id);
+        this.id = (int)info["ID"];
+        name = (string)info["事件名称"];
+        text = (string)info["事件文本"];
+        probability = (float)info["事件触发概率"];
+        interval = (int)info["最少事件触发间隔天数"];
+        health = (int)info["健康值变化"];
+        mood = (int)info["心情值变化"];
+        hunger = (int)info["饥饿值变化"];
+        money = (int)info["余额变化"];
+        masks = (int)info["口罩数量变化"];
+        food = (int)info["食物变化"];
+        masksMoney = (float)info["口罩价格变动"];
+        masksStock = (int)info["口罩库存变动"];
+        targer.id = (int)info["目标行为id"];
+        targer.food = (float)info["目标行为食物资源变化属性值浮动"];
+        targer.money = (float)info["目标行为余额资源变化属性值浮动"];
+        targer.mood = (float)info["目标行为心情数值变化属性值浮动"];
+        targer.health = (float)info["目标行为健康数值变化属性值浮动"];
+        targer.hunger = (float)info["目标行为饥饿数值变化属性值浮动"];
+    }
+
+    /// <summary>
+    /// 判断新闻有效性，ID为0无效
+    /// </summary>
+    /// <param name="self"></param>
+    public static implicit operator bool(NewsInfo self)
+    {
+        if (self.id == 0)
+        {
+            return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// 事件链
+    /// </summary>
+    public struct Target
+    {
+        public int id;
+
+        public float food;
+
+        public float money;
+
+        public float mood;
+
+        public float health;
+
+        public float hunger;
+
+        /// <summary>
+        /// 判断事件链有效性，ID为0无效
+        /// </summary>
+        /// <param name="self"></param>
+        public static implicit operator bool(Target self)
+        {
+            if (self.id == 0)
+            {
+                return false;
+            }
+            return true;
+        }
+    }
+}
