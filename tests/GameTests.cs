@@ -65,6 +65,7 @@ public class GameTests
         Assert.Equal((100 - price, 4, 0), (GameInfo.Money, GameInfo.Masks, GameInfo.MasksStock));
 
         scene.Click("买口罩");
+        Assert.Equal((100 - price, 4, 0), (GameInfo.Money, GameInfo.Masks, GameInfo.MasksStock));
         GameInfo.MasksStock = 1;
         GameInfo.Money = price - 1;
         scene.Click("买口罩");
