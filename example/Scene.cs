@@ -103,12 +103,13 @@ public class Scene
     }
 
     /// <summary>
-    /// 一次点击，一帧：点击标签为label的可点击按钮，没有则点在空处
+    /// 一次点击，按下一帧、松开一帧：点击标签为label的可点击按钮，没有则点在空处
     /// </summary>
     public void Click(string label)
     {
         Buttons(canvas.transform).FirstOrDefault(b => Label(b) == label)?.onClick.Invoke();
         EngineLoop.Frame(true);
+        EngineLoop.Frame(false);
     }
 
     /// <summary>

@@ -50,6 +50,14 @@ public class GameTests
         Assert.Equal("tutorial", scene.Menu());
         scene.Click("");
         Assert.Equal("main", scene.Menu());
+
+        var tap = new GameObject("title").AddComponent<TapEventManager>();
+        int taps = 0;
+        tap.TapEvent.AddListener(delegate { taps++; });
+        EngineLoop.Frame(true);
+        EngineLoop.Frame(true);
+        EngineLoop.Frame(false);
+        Assert.Equal(1, taps);
     }
 
     [Fact]

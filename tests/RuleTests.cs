@@ -11,7 +11,7 @@ public class RuleTests
     [Fact]
     public void CsvReadsCellsFromFileAndTextAsset()
     {
-        var text = "ID,名称,数,浮点,时间,列表\r\n1,甲,5,0.5,30,1|2\r\n2,乙,6,1.5,8,3\r\n";
+        var text = "ID,名称,数,浮点,时间,列表\r\n1,甲,5,0.5,30,1|2\r\n\r\n,\r\n2,乙,6,1.5,8,3\r\n";
         var path = Path.GetTempFileName();
         File.WriteAllText(path, text);
         foreach (var csv in new[] { new Csv(path), new Csv(new TextAsset { text = text }) })

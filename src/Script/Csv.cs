@@ -33,15 +33,17 @@ public class Csv
         //读取每行
         for (int i = 1; i < raw.Length; i++)
         {
-            row.Add(new Dictionary<string, String>());
             string[] str = raw[i].Split(','); //拆分每列
+            if (str.Length < 3)
+                continue; //跳过空行和不足三列的行
+            row.Add(new Dictionary<string, String>());
 
             //读取每列
             for (int j = 0; j < str.Length; j++)
             {
                 if (str.Length < 3)
                     break;
-                row[i - 1].Add(title[j], str[j]);
+                row[row.Count - 1].Add(title[j], str[j]);
             }
         }
     }
@@ -67,8 +69,10 @@ public class Csv
         //读取每行
         for (int i = 1; i < raw.Length; i++)
         {
-            row.Add(new Dictionary<string, String>());
             string[] str = raw[i].Split(','); //拆分每列
+            if (str.Length < 3)
+                continue; //跳过空行和不足三列的行
+            row.Add(new Dictionary<string, String>());
 
             //读取每列
             for (int j = 0; j < str.Length; j++)
@@ -76,7 +80,7 @@ public class Csv
                 if (str.Length < 3)
                     break;
 
-                row[i - 1].Add(title[j], str[j]);
+                row[row.Count - 1].Add(title[j], str[j]);
             }
         }
     }

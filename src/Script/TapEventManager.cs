@@ -15,7 +15,7 @@ public class TapEventManager : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetMouseButton(0))
+        if (Input.GetMouseButtonDown(0))
         {
             TapEvent.Invoke(); //按键按下调用的方法
         }

@@ -68,6 +68,7 @@ namespace UnityEngine
     public static class Input
     {
         internal static bool mouse;
+        internal static bool down;
 
         public static bool GetMouseButton(int button)
         {
@@ -76,7 +77,7 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button)
         {
-            return mouse;
+            return down;
         }
     }
 

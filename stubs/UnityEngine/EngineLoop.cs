@@ -28,17 +28,17 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame with the mouse button held (and pressed) or not: Update on the behaviours of active objects.
+        /// One frame with the mouse button held or not, pressed if not held the frame before: Update on the behaviours of active objects.
         /// </summary>
         public static void Frame(bool mouse)
         {
             StartAwoken();
+            Input.down = mouse && !Input.mouse;
             Input.mouse = mouse;
             foreach (var behaviour in behaviours.Where(b => b.gameObject.activeInHierarchy).ToList())
             {
                 Call(behaviour, "Update");
             }
-            Input.mouse = false;
         }
 
         internal static void Add(MonoBehaviour behaviour)
