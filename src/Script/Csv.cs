@@ -41,8 +41,6 @@ public class Csv
             //读取每列
             for (int j = 0; j < str.Length; j++)
             {
-                if (str.Length < 3)
-                    break;
                 row[row.Count - 1].Add(title[j], str[j]);
             }
         }
@@ -77,9 +75,6 @@ public class Csv
             //读取每列
             for (int j = 0; j < str.Length; j++)
             {
-                if (str.Length < 3)
-                    break;
-
                 row[row.Count - 1].Add(title[j], str[j]);
             }
         }
