@@ -62,7 +62,7 @@ public class Csv
 
         string[] raw = asset.text.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries); //读取每一行
 
-        string[] title = raw[0].Split(','); ; //标题
+        string[] title = raw[0].Split(','); //标题
 
         //读取每行
         for (int i = 1; i < raw.Length; i++)

@@ -37,17 +37,17 @@ public class GameEventInfo
     public GameEventInfo(Csv csv, int id)
     {
         var info = csv.Read(id);
-        this.id = (int)info["ID"];
+        this.id = info["ID"];
         type = (Type)(this.id / 1000 - 1);
-        name = (string)info["事件名称"];
-        text = (string)info["事件文本"];
-        hours = (int)info["耗时"];
-        health = (int)info["健康值变化"];
-        hunger = (int)info["饥饿值变化"];
-        mood = (int)info["心情值变化"];
-        money = (int)info["余额变化"];
-        food = (int)info["食物变化"];
-        masks = (int)info["口罩数量变化"];
+        name = info["事件名称"];
+        text = info["事件文本"];
+        hours = info["耗时"];
+        health = info["健康值变化"];
+        hunger = info["饥饿值变化"];
+        mood = info["心情值变化"];
+        money = info["余额变化"];
+        food = info["食物变化"];
+        masks = info["口罩数量变化"];
     }
 
     /// <summary>

@@ -43,25 +43,25 @@ public class NewsInfo
     public NewsInfo(Csv csv, int id)
     {
         var info = csv.Read(id);
-        this.id = (int)info["ID"];
-        name = (string)info["事件名称"];
-        text = (string)info["事件文本"];
-        probability = (float)info["事件触发概率"];
-        interval = (int)info["最少事件触发间隔天数"];
-        health = (int)info["健康值变化"];
-        mood = (int)info["心情值变化"];
-        hunger = (int)info["饥饿值变化"];
-        money = (int)info["余额变化"];
-        masks = (int)info["口罩数量变化"];
-        food = (int)info["食物变化"];
-        masksMoney = (float)info["口罩价格变动"];
-        masksStock = (int)info["口罩库存变动"];
-        targer.id = (int)info["目标行为id"];
-        targer.food = (float)info["目标行为食物资源变化属性值浮动"];
-        targer.money = (float)info["目标行为余额资源变化属性值浮动"];
-        targer.mood = (float)info["目标行为心情数值变化属性值浮动"];
-        targer.health = (float)info["目标行为健康数值变化属性值浮动"];
-        targer.hunger = (float)info["目标行为饥饿数值变化属性值浮动"];
+        this.id = info["ID"];
+        name = info["事件名称"];
+        text = info["事件文本"];
+        probability = info["事件触发概率"];
+        interval = info["最少事件触发间隔天数"];
+        health = info["健康值变化"];
+        mood = info["心情值变化"];
+        hunger = info["饥饿值变化"];
+        money = info["余额变化"];
+        masks = info["口罩数量变化"];
+        food = info["食物变化"];
+        masksMoney = info["口罩价格变动"];
+        masksStock = info["口罩库存变动"];
+        targer.id = info["目标行为id"];
+        targer.food = info["目标行为食物资源变化属性值浮动"];
+        targer.money = info["目标行为余额资源变化属性值浮动"];
+        targer.mood = info["目标行为心情数值变化属性值浮动"];
+        targer.health = info["目标行为健康数值变化属性值浮动"];
+        targer.hunger = info["目标行为饥饿数值变化属性值浮动"];
     }
 
     /// <summary>
