@@ -44,7 +44,7 @@ public class RuleTests
         Assert.True(news);
         Assert.Equal(0.3f, news.probability);
         Assert.Equal(-0.1f, news.masksMoney);
-        Assert.Equal(2001, news.targer.id);
+        Assert.Equal(2001, news.target.id);
         Assert.Null(Resources.Load<TextAsset>("Missing"));
     }
 

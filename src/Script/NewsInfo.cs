@@ -33,7 +33,7 @@ public class NewsInfo
 
     public int masksStock;
 
-    public Target targer;
+    public Target target;
 
     /// <summary>
     /// 新闻
@@ -56,12 +56,12 @@ public class NewsInfo
         food = info["食物变化"];
         masksMoney = info["口罩价格变动"];
         masksStock = info["口罩库存变动"];
-        targer.id = info["目标行为id"];
-        targer.food = info["目标行为食物资源变化属性值浮动"];
-        targer.money = info["目标行为余额资源变化属性值浮动"];
-        targer.mood = info["目标行为心情数值变化属性值浮动"];
-        targer.health = info["目标行为健康数值变化属性值浮动"];
-        targer.hunger = info["目标行为饥饿数值变化属性值浮动"];
+        target.id = info["目标行为id"];
+        target.food = info["目标行为食物资源变化属性值浮动"];
+        target.money = info["目标行为余额资源变化属性值浮动"];
+        target.mood = info["目标行为心情数值变化属性值浮动"];
+        target.health = info["目标行为健康数值变化属性值浮动"];
+        target.hunger = info["目标行为饥饿数值变化属性值浮动"];
     }
 
     /// <summary>

@@ -98,14 +98,14 @@ public abstract class EventButtonObject : MonoBehaviour
         }
     }
 
-    public void CreateMenu(out GameObject gameObject, Vector2 position)
+    public void CreateMenu(out GameObject menu, Vector2 position)
     {
-        gameObject = Instantiate(menuChild);
-        gameObject.transform.SetParent(transform);
-        var tarn = gameObject.GetComponent<RectTransform>();
-        tarn.anchorMax = position;
-        tarn.anchorMin = position;
-        tarn.pivot = position;
-        tarn.anchoredPosition = new Vector2(0, rectTransform.sizeDelta.y);
+        menu = Instantiate(menuChild);
+        menu.transform.SetParent(transform);
+        var menuRect = menu.GetComponent<RectTransform>();
+        menuRect.anchorMax = position;
+        menuRect.anchorMin = position;
+        menuRect.pivot = position;
+        menuRect.anchoredPosition = new Vector2(0, rectTransform.sizeDelta.y);
     }
 }
