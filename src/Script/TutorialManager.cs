@@ -24,7 +24,7 @@ public class TutorialManager : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             index++;
-            if (index == 7)
+            if (index == count)
             {
                 index = 0;
                 SingletonMono<MenuManager>.Instance.changeMenu("main");
