@@ -372,7 +372,7 @@ public static class GameInfo
         get => date; set
         {
             OnDate?.Invoke(value);
-            Date v = value, m = date, s = v - m;
+            Date m = date, s = value - m;
 
             for (int i = 0; i < s; i++)
             {
