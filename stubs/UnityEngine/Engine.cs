@@ -70,11 +70,6 @@ namespace UnityEngine
         internal static bool mouse;
         internal static bool down;
 
-        public static bool GetMouseButton(int button)
-        {
-            return mouse;
-        }
-
         public static bool GetMouseButtonDown(int button)
         {
             return down;
